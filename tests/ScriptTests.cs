@@ -35,6 +35,14 @@ public class ScriptTests
         }
     }
 
+    // A voice as the scene holds it: the script adds its own AudioSource at Start.
+    static AudioSource Voice(string name)
+    {
+        GameObject voice = Add<doppelganger_conversation_2025>(name).gameObject;
+        Frames(1);
+        return voice.GetComponent<AudioSource>();
+    }
+
     // Each sound a voice starts: when, and how. The frames are short, so that a sound lasts thousands of them.
     List<(float time, string clip, float pitch, float volume, float mix)> Plays(AudioSource source, int frames)
     {
@@ -92,7 +100,7 @@ public class ScriptTests
     [Fact]
     public void VoicePlaysItsOwnSoundsOneAtATime()
     {
-        AudioSource source = Add<doppelganger_conversation_2025>("doppelganger1").gameObject.AddComponent<AudioSource>();
+        AudioSource source = Voice("doppelganger1");
         var plays = Plays(source, 200000);
         Assert.NotEmpty(plays);
         for (int i = 0; i < plays.Count; i++)
@@ -107,7 +115,7 @@ public class ScriptTests
     [Fact]
     public void TimerEndsThePieceAtSeventeenMinutes()
     {
-        AudioSource source = Add<doppelganger_conversation_2025>("doppelganger2").gameObject.AddComponent<AudioSource>();
+        AudioSource source = Voice("doppelganger2");
         Frames(1, "t");
         Frames(1, "e");
         Frames(130);
@@ -218,7 +226,7 @@ public class ScriptTests
     [InlineData("doppelganger7", null, null, 0, 0, false)]
     public void EachVoiceHasItsSoundsPitchesAndMix(string name, string clip1, string clip2, float lowest, float highest, bool quieterHigh)
     {
-        AudioSource source = Add<doppelganger_conversation_2025>(name).gameObject.AddComponent<AudioSource>();
+        AudioSource source = Voice(name);
         var plays = Plays(source, 100000);
         Assert.Equal(clip1 == null, plays.Count == 0);
         foreach (var play in plays)
@@ -234,7 +242,7 @@ public class ScriptTests
     [Fact]
     public void TimerPressedTwiceIsOffAndVoicesPlayPastTheEnd()
     {
-        AudioSource source = Add<doppelganger_conversation_2025>("doppelganger3").gameObject.AddComponent<AudioSource>();
+        AudioSource source = Voice("doppelganger3");
         Frames(1, "t");
         Frames(1);
         Frames(1, "t");
