@@ -79,7 +79,13 @@ public class ScriptTests
         Frames(60, "Jump");
         Assert.Equal(2 + 10 * Frame, ship.transform.position.y, 0.001f);
         Frames(60, "Fire1");
-        Assert.Equal(2 * 10 * Frame, ship.transform.position.y, 0.001f);
+        Assert.Equal(0, ship.transform.position.y, 0.001f);
+        for (int i = 0; i < 60; i++)
+        {
+            Input.Hold("LeftAlt");
+            Frames(1, "Fire1");
+        }
+        Assert.Equal(-2 - 75 * 10 * Frame, ship.transform.position.y, 0.001f);
         ship.transform.localRotation = Quaternion.AngleAxis(90, Vector3.up);
         Frames(60, axis: "Forward");
         Assert.Equal(-1, ship.transform.position.z, 0.001f);

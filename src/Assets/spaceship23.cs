@@ -57,7 +57,7 @@ public class spaceship23 : MonoBehaviour
 		if (Input.GetButton("Fire1"))
 			{
 			moveUpAndDown.y = -jumpSpeed;
-			moveUpAndDown.y += gravity * speed * Time.deltaTime;
+			moveUpAndDown.y -= gravity * speed * Time.deltaTime;
 			controller.Move(moveUpAndDown * Time.deltaTime);
 			}
 	}
