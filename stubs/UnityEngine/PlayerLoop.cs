@@ -66,7 +66,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        // Empties the scene and the input, for a host that starts anew.
+        // Empties the scene and the input, for a host that starts anew; the second end of frame clears the last frame's keys too.
         public static void Reset()
         {
             entries.Clear();
